@@ -110,14 +110,14 @@ namespace SydaLin
                     if (pb.type == 2)
                     {
                         afterEffect.type = 11;
-                        afterEffect.color = new Color((byte)255, 0, 0, (byte)75);
+                        afterEffect.color = new Color(255, 0, 0, 75);
                     }
 
                     if (pb.type == 3) afterEffect.type = 12;
                     if (pb.type == 4)
                     {
                         afterEffect.type = 13;
-                        afterEffect.color = new Color((byte)150, (byte)150, 0, 65);
+                        afterEffect.color = new Color(150, 150, 0, 65);
                     }
                     myAfterEffectList.Add(afterEffect);
                 }

@@ -15,5 +15,6 @@ namespace SydaLin
         public Color color = Color.White;
 
         public int type = 1;
+        public bool isAlive = true;
     }
 }

@@ -5,9 +5,7 @@ using Microsoft.Xna.Framework.Content;
 using Microsoft.Xna.Framework.GamerServices;
 using Microsoft.Xna.Framework.Graphics;
 using Microsoft.Xna.Framework.Input;
-using Microsoft.Xna.Framework.Storage;
 using Microsoft.Xna.Framework.Media;
-using Microsoft.Xna.Framework.Net;
 
 namespace SydaLin
 {
@@ -21,7 +19,7 @@ namespace SydaLin
             if (GameState == "Logo")
             {   
                 //Video
-                videoPlayer.Play(belviTix);
+                videoPlayer.Play(digitalCandy);
                 videoTimer += 1;
                 if (videoTimer >= videoThreshold)
                 {   
@@ -1253,7 +1251,7 @@ namespace SydaLin
                         {
                             FXpowerDown.Play();
                             player1.score -= 500;
-                            createTriangle(2);
+                            createTriangle(3);
                             player3.scoutsDeployed += 1;
                         }
                     }
@@ -1510,7 +1508,7 @@ namespace SydaLin
                         {
                             FXpowerDown.Play();
                             player1.score -= 500;
-                            createTriangle(2);
+                            createTriangle(4);
                             player4.scoutsDeployed += 1;
                         }
                     }

@@ -21,13 +21,9 @@ namespace SydaLin
             // Clear our back buffer prior
             GraphicsDevice.Clear(Color.Black);
 
-            // Store out current depthstencil buffer, so we can store it when making our post processing target
-            DepthStencilBuffer dsb = GraphicsDevice.DepthStencilBuffer;
-           
             if (bloom == true)
             {
-                GraphicsDevice.DepthStencilBuffer = rTargDepth;
-                GraphicsDevice.SetRenderTarget(0, rTarg); // Scene will be renderder onto this render target instead of the back buffer.
+                GraphicsDevice.SetRenderTarget(rTarg); // Scene will be renderder onto this render target instead of the back buffer.
                 GraphicsDevice.Clear(Color.Black);
             }
 
@@ -51,7 +47,7 @@ namespace SydaLin
             if (GameState == "Menu")
             {
                 //Configure and Draw Menu Shapes
-                spriteBatch.Begin(SpriteBlendMode.AlphaBlend, SpriteSortMode.Immediate, SaveStateMode.SaveState, camera.Transform);
+                spriteBatch.Begin(SpriteSortMode.Immediate, BlendState.NonPremultiplied, null, null, null, null, camera.Transform);
                    
                 foreach (Shape shape in myShapeList)
                 {
@@ -171,7 +167,7 @@ namespace SydaLin
             {
             
                 //Configure sprite batch
-                spriteBatch.Begin(SpriteBlendMode.AlphaBlend, SpriteSortMode.Immediate, SaveStateMode.SaveState, camera.Transform);
+                spriteBatch.Begin(SpriteSortMode.Immediate, BlendState.NonPremultiplied, null, null, null, null, camera.Transform);
 
                 //Draw Walls if single player
                 if (players == 1)
@@ -453,7 +449,7 @@ namespace SydaLin
                 spriteBatch.End();
 
                 //Configure and Draw GUI
-                spriteBatch.Begin(SpriteBlendMode.AlphaBlend, SpriteSortMode.Immediate, SaveStateMode.None);
+                spriteBatch.Begin(SpriteSortMode.Immediate, BlendState.NonPremultiplied);
                 spriteBatch.DrawString(spriteFont1, "SCORE: " + player1.score, new Vector2(150, 500), Color.White);
 
                 if (players > 0) spriteBatch.Draw(TEXhealthBar, new Rectangle(150, 550, player1.health * 2, 10), Color.Yellow);
@@ -685,7 +681,7 @@ namespace SydaLin
             /////////////////
             if (GameState == "LevelSelect")
             {
-                spriteBatch.Begin(SpriteBlendMode.AlphaBlend, SpriteSortMode.Immediate, SaveStateMode.SaveState, camera.Transform);
+                spriteBatch.Begin(SpriteSortMode.Immediate, BlendState.NonPremultiplied, null, null, null, null, camera.Transform);
 
                 foreach (Shape shape in myShapeList)
                 {
@@ -761,32 +757,27 @@ namespace SydaLin
             //////////////
             if (bloom)
             {
-                GraphicsDevice.DepthStencilBuffer = bloomDepth;
-                GraphicsDevice.SetRenderTarget(0, bloomTarg);
+                GraphicsDevice.SetRenderTarget(bloomTarg);
                 GraphicsDevice.Clear(Color.Black);
                 bloomatic.Parameters["mag"].SetValue(0.01f);
                 bloomatic.Parameters["alpha"].SetValue((float)((Math.Cos(alphaFrame)*0.3f) + 0.3f));
                 bloomatic.Parameters["hirange"].SetValue(HiRange);
 
-                bloomatic.Begin();
-                spriteBatch.Begin(SpriteBlendMode.None, SpriteSortMode.Immediate, SaveStateMode.SaveState); //Configure sprite batch
+                spriteBatch.Begin(SpriteSortMode.Immediate, BlendState.Opaque); //Configure sprite batch
                  EffectPass pass = bloomatic.CurrentTechnique.Passes[0];//Set effect
-                 pass.Begin();
-                 spriteBatch.Draw(rTarg.GetTexture(), new Rectangle(0, 0, 256, 256), new Rectangle(0, 0, screenWidth, 768), Color.White);
-                 pass.End();
+                 pass.Apply();
+                 spriteBatch.Draw(rTarg, new Rectangle(0, 0, 256, 256), new Rectangle(0, 0, screenWidth, 768), Color.White);
                 spriteBatch.End();
-                bloomatic.End();
 
                 //Finish with the back buffer and render output
-                GraphicsDevice.DepthStencilBuffer = dsb;
-                GraphicsDevice.SetRenderTarget(0, null);
+                GraphicsDevice.SetRenderTarget(null);
                 spriteBatch.Begin();
-                spriteBatch.Draw(rTarg.GetTexture(), new Rectangle(0, 0, screenWidth, 768), new Rectangle(0, 0, screenWidth, 768), Color.White);
+                spriteBatch.Draw(rTarg, new Rectangle(0, 0, screenWidth, 768), new Rectangle(0, 0, screenWidth, 768), Color.White);
                 spriteBatch.End();
 
                 //Blend bloomTarg texture to the back buffer (our bloom textured render target doesn't have a depth/stencil buffer, so we add it now.
-                spriteBatch.Begin(SpriteBlendMode.Additive); // we are using additive mode, since our bloom is already setup like that
-                spriteBatch.Draw(bloomTarg.GetTexture(), new Rectangle(0, 0, screenWidth, 768), Color.White);
+                spriteBatch.Begin(SpriteSortMode.Deferred, BlendState.Additive); // we are using additive mode, since our bloom is already setup like that
+                spriteBatch.Draw(bloomTarg, new Rectangle(0, 0, screenWidth, 768), Color.White);
                 spriteBatch.End();
             }
             base.Draw(gameTime);

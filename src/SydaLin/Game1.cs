@@ -5,8 +5,6 @@ using Microsoft.Xna.Framework.GamerServices;
 using Microsoft.Xna.Framework.Graphics;
 using Microsoft.Xna.Framework.Input;
 using Microsoft.Xna.Framework.Media;
-using Microsoft.Xna.Framework.Net;
-using Microsoft.Xna.Framework.Storage;
 
 namespace SydaLin {
     public partial class Game1 : Microsoft.Xna.Framework.Game {
@@ -117,25 +115,23 @@ namespace SydaLin {
                     GraphicsDevice,
                     screenWidth,
                     1024,
-                    0,
+                    false,
                     SurfaceFormat.Color,
-                    GraphicsDevice.PresentationParameters.MultiSampleType,
-                    GraphicsDevice.PresentationParameters.MultiSampleQuality
+                    GraphicsDevice.PresentationParameters.DepthStencilFormat,
+                    GraphicsDevice.PresentationParameters.MultiSampleCount, RenderTargetUsage.DiscardContents
                     );
 
-                rTargDepth = new DepthStencilBuffer(GraphicsDevice, screenWidth, 1024, GraphicsDevice.DepthStencilBuffer.Format);
 
                 bloomTarg = new RenderTarget2D(
                     GraphicsDevice,
                     256,
                     256,
-                    0,
+                    false,
                     SurfaceFormat.Color,
-                    GraphicsDevice.PresentationParameters.MultiSampleType,
-                    GraphicsDevice.PresentationParameters.MultiSampleQuality
+                    GraphicsDevice.PresentationParameters.DepthStencilFormat,
+                    GraphicsDevice.PresentationParameters.MultiSampleCount, RenderTargetUsage.DiscardContents
                     );
 
-                bloomDepth = new DepthStencilBuffer(GraphicsDevice, 256, 256, GraphicsDevice.DepthStencilBuffer.Format);
                 bloomatic = this.Content.Load<Effect>("bloomatic");
             }
 
