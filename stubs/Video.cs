@@ -1,10 +1,9 @@
 // Stand-in for XNA's video playback (Microsoft.Xna.Framework.Media.Video and VideoPlayer).
 // MonoGame DesktopGL has no video: its own Video and VideoPlayer throw NotImplementedException. These two types
 // take XNA's names, so the game's code binds to them unchanged. A Video is read from the .xnb that the content
-// builder writes for the clip, through a reader that this file registers itself; the player shows no picture:
+// builder writes for the clip, through a reader that the player registers itself; the player shows no picture:
 // GetTexture is a blank frame of the video's size.
 using System;
-using System.Runtime.CompilerServices;
 using Microsoft.Xna.Framework.Content;
 using Microsoft.Xna.Framework.Graphics;
 
@@ -19,12 +18,6 @@ namespace Microsoft.Xna.Framework.Media
         public int Width, Height;
         public float FramesPerSecond;
         public GraphicsDevice GraphicsDevice;
-
-        [ModuleInitializer]
-        internal static void RegisterReader()
-        {
-            ContentTypeReaderManager.AddTypeCreator("Microsoft.Xna.Framework.Content.VideoReader", () => new VideoReader());
-        }
     }
 
     public class VideoReader : ContentTypeReader<Video>
@@ -49,6 +42,12 @@ namespace Microsoft.Xna.Framework.Media
         public MediaState State = MediaState.Stopped;
         public Video Video;
         Texture2D frame;
+
+        // Content.Load<Video> reads the clip through this file's reader from now on (a game's Dispose forgets it)
+        public VideoPlayer()
+        {
+            ContentTypeReaderManager.AddTypeCreator("Microsoft.Xna.Framework.Content.VideoReader", () => new VideoReader());
+        }
 
         public void Play(Video video)
         {

@@ -125,6 +125,8 @@ namespace SydaLin
             {
                 int index = SDL_JoystickAttachVirtual(SDL_JOYSTICK_TYPE_GAMECONTROLLER, axes.Length, buttons.Length, 0);
                 pads[i] = SDL_JoystickOpen(index);
+                Set(i + 1, "LeftTrigger", 0);
+                Set(i + 1, "RightTrigger", 0);
             }
         }
 
@@ -140,7 +142,9 @@ namespace SydaLin
             int axis = Array.IndexOf(axes, control);
             if (axis == 1 || axis == 3)
                 value = -value; // SDL's Y axes point down
-            SDL_JoystickSetVirtualAxis(pads[pad - 1], axis, (short)(value * 32767));
+            if (axis >= 4)
+                value = value * 2 - 1; // SDL reads a trigger's whole range, -32768 released to 32767 pressed
+            SDL_JoystickSetVirtualAxis(pads[pad - 1], axis, (short)(value * 32767.5f - 0.5f));
         }
     }
 }

@@ -3,6 +3,10 @@
 // iterator that presses controls, yields how many frames to let pass, and checks the game's public state.
 using System;
 using System.Collections.Generic;
+using System.Diagnostics;
+using System.Reflection;
+using System.Runtime.CompilerServices;
+using System.Text.RegularExpressions;
 using Microsoft.Xna.Framework;
 using Microsoft.Xna.Framework.GamerServices;
 using Xunit;
@@ -14,14 +18,22 @@ namespace SydaLin.Tests
     public class TestGame : Game1
     {
         IEnumerator<int> script;
-        int wait;
+        int wait, frame;
         public bool finished;
+        public string note;
 
         public TestGame(Func<TestGame, IEnumerable<int>> play)
         {
             script = play(this).GetEnumerator();
             IsFixedTimeStep = false;
             graphics.SynchronizeWithVerticalRetrace = false;
+        }
+
+        // The same enemies, waves and sparks on every run
+        protected override void Initialize()
+        {
+            base.Initialize();
+            randomizer = new Random(1);
         }
 
         protected override void Update(GameTime gameTime)
@@ -37,24 +49,56 @@ namespace SydaLin.Tests
                 }
             }
             base.Update(gameTime);
+            if (++frame % 10 != 0)
+                SuppressDraw(); // draw one frame in ten, for speed
         }
 
-        // Plays a script on a new game; fullGame switches trial mode off for this game only
-        public static TestGame Play(Func<TestGame, IEnumerable<int>> play, bool fullGame = false)
+        // Plays a script of a test class on a new game in a process of its own (MonoGame's window and OpenGL do not
+        // start twice in one process); fullGame switches trial mode off for that game only
+        public static TestGame Play(string script, bool fullGame = false)
         {
-            Guide.SimulateTrialMode = !fullGame;
-            TestGame game = new TestGame(play);
+            ProcessStartInfo start = new ProcessStartInfo("dotnet");
+            start.ArgumentList.Add(typeof(TestGame).Assembly.Location);
+            start.ArgumentList.Add(script);
+            start.ArgumentList.Add(fullGame ? "full" : "trial");
+            start.RedirectStandardOutput = true;
+            using (Process child = Process.Start(start))
+            {
+                string output = child.StandardOutput.ReadToEnd();
+                child.WaitForExit();
+                Assert.True(child.ExitCode == 0, script + ":\n" + output);
+                TestGame played = (TestGame)RuntimeHelpers.GetUninitializedObject(typeof(TestGame));
+                played.finished = output.Contains("finished: True");
+                played.note = Regex.Match(output, "note: (.*)").Groups[1].Value.Trim();
+                return played;
+            }
+        }
+
+        // The child process: runs one script, e.g. "JobTests.Start full"
+        public static int Main(string[] args)
+        {
+            Console.SetError(Console.Out);
+            MethodInfo script = typeof(TestGame).Assembly.GetType("SydaLin.Tests." + args[0].Split('.')[0])
+                .GetMethod(args[0].Split('.')[1], BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic);
+            Guide.SimulateTrialMode = args[1] != "full";
+            TestGame game = new TestGame(g => (IEnumerable<int>)script.Invoke(null, new object[] { g }));
             try
             {
                 VirtualGamePads.Attach();
                 game.Run();
             }
+            catch (Exception e)
+            {
+                Console.WriteLine(e);
+                return 1;
+            }
             finally
             {
-                game.Dispose();
                 Guide.SimulateTrialMode = true;
             }
-            return game;
+            Console.WriteLine("finished: " + game.finished);
+            Console.WriteLine("note: " + game.note);
+            return 0;
         }
 
         // Presses a button of pad 1-4 for a few frames, then releases it
@@ -82,6 +126,37 @@ namespace SydaLin.Tests
             foreach (int f in Until(() => GameState == "Menu", 400, "title menu")) yield return f;
             yield return 30;
             foreach (int f in Press(1, "Start")) yield return f;
+            yield return 30;
+        }
+
+        // From the start to the first frames of a level: the tutorial in trial mode, else the level chosen
+        public IEnumerable<int> Begin(int chosen = 0)
+        {
+            foreach (int f in Join()) yield return f;
+            foreach (int f in Press(1, "A")) yield return f;
+            if (GameState == "LevelSelect")
+            {
+                for (int i = 0; i < chosen; i++)
+                    foreach (int f in Press(1, "DPadDown")) yield return f;
+                yield return 30;
+                foreach (int f in Press(1, "A")) yield return f;
+            }
+            foreach (int f in Until(() => GameState == "Gameplay", 100, "gameplay")) yield return f;
+        }
+
+        // Steers player 1 with the left stick until it is within the distance of the place
+        public IEnumerable<int> FlyTo(Func<Vector2> place, float distance, int limit)
+        {
+            for (int i = 0; Vector2.Distance(player1.position, place()) >= distance; i++)
+            {
+                Assert.True(i < limit, "flying to " + place());
+                Vector2 way = Vector2.Normalize(place() - player1.position);
+                VirtualGamePads.Set(1, "LeftX", way.X);
+                VirtualGamePads.Set(1, "LeftY", -way.Y);
+                yield return 1;
+            }
+            VirtualGamePads.Set(1, "LeftX", 0);
+            VirtualGamePads.Set(1, "LeftY", 0);
         }
     }
 }
