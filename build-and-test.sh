@@ -18,4 +18,8 @@ export PATH="$PWD/obj/tools:$PATH"
 
 dotnet tool restore
 dotnet build SydaLin.csproj
-ALSOFT_DRIVERS=null xvfb-run -a -s "-screen 0 1280x720x24" dotnet test tests/SydaLin.Tests
+status=0
+ALSOFT_DRIVERS=null xvfb-run -a -s "-screen 0 1280x720x24" dotnet test tests/SydaLin.Tests 2>&1 | tee obj/test.log || status=$?
+counts=$(grep -oE "Failed: +[0-9]+, Passed: +[0-9]+" obj/test.log | tail -1 | grep -oE "[0-9]+" | tr '\n' ' ')
+[ -n "$counts" ] && set -- $counts && echo "$2 passed, $1 failed"
+exit $status
