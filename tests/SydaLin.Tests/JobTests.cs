@@ -71,6 +71,17 @@ namespace SydaLin.Tests
             Assert.Equal(4, g.playersSelected);
             Assert.Equal(new[] { PlayerIndex.Two, PlayerIndex.Four, PlayerIndex.One, PlayerIndex.Three },
                 new[] { g.ControllingPlayer1, g.ControllingPlayer2, g.ControllingPlayer3, g.ControllingPlayer4 });
+
+            // all four play, each sending scouts of its own
+            foreach (int f in g.Press(2, "A")) yield return f;
+            yield return 30;
+            foreach (int f in g.Press(2, "A")) yield return f;
+            Assert.Equal(("Gameplay", 4), (g.GameState, g.players));
+            foreach (int f in g.Press(1, "A")) yield return f;
+            foreach (int f in g.Press(3, "A")) yield return f;
+            Assert.Equal(new[] { 3, 4 }, g.myEnemyTriangleList.Select(t => t.target));
+            Assert.Equal(g.player3.position, g.myEnemyTriangleList[0].position);
+            Assert.Equal(g.player4.position, g.myEnemyTriangleList[1].position);
         }
 
         [Fact]
