@@ -1,6 +1,7 @@
 using System.Collections.Generic;
 using System.Linq;
 using Microsoft.Xna.Framework;
+using Microsoft.Xna.Framework.Media;
 using Xunit;
 
 namespace SydaLin.Tests
@@ -19,19 +20,17 @@ namespace SydaLin.Tests
             Assert.Equal("Logo", g.GameState);
             yield return 100;
             Assert.Equal("Logo", g.GameState);
-            Assert.Equal(MediaStatePlaying, g.videoPlayer.State);
+            Assert.Equal(MediaState.Playing, g.videoPlayer.State);
             foreach (int f in g.Until(() => g.GameState == "Menu", 400, "title menu")) yield return f;
             yield return 60;
             Assert.Equal(0, g.playersSelected);
             Assert.NotEmpty(g.myShapeList);
         }
 
-        static readonly Microsoft.Xna.Framework.Media.MediaState MediaStatePlaying = Microsoft.Xna.Framework.Media.MediaState.Playing;
-
         [Fact]
         public void JoinTakesPlayerOneOnAnyPadAndMoreOnlyInTheFullGame()
         {
-            TestGame trial = TestGame.Play("JobTests.JoinInTrial");
+            var trial = TestGame.Play("JobTests.JoinInTrial");
             Assert.Equal("pressed B on the title", trial.note);
             Assert.False(trial.finished); // B on the title ended the game before the script did
 

@@ -1,11 +1,10 @@
 // Runs the real Game1, as Program joins it (constructor, Initialize, LoadContent with the built content, then
-// Update and Draw in MonoGame's own loop), with input from the controller stand-in. A test is a script: an
+// Update and Draw in MonoGame's own loop), with input from the controller stand-in, one game a process. A test is a script: an
 // iterator that presses controls, yields how many frames to let pass, and checks the game's public state.
 using System;
 using System.Collections.Generic;
 using System.Diagnostics;
 using System.Reflection;
-using System.Runtime.CompilerServices;
 using System.Text.RegularExpressions;
 using Microsoft.Xna.Framework;
 using Microsoft.Xna.Framework.GamerServices;
@@ -55,7 +54,7 @@ namespace SydaLin.Tests
 
         // Plays a script of a test class on a new game in a process of its own (MonoGame's window and OpenGL do not
         // start twice in one process); fullGame switches trial mode off for that game only
-        public static TestGame Play(string script, bool fullGame = false)
+        public static (bool finished, string note) Play(string script, bool fullGame = false)
         {
             ProcessStartInfo start = new ProcessStartInfo("dotnet");
             start.ArgumentList.Add(typeof(TestGame).Assembly.Location);
@@ -67,10 +66,7 @@ namespace SydaLin.Tests
                 string output = child.StandardOutput.ReadToEnd();
                 child.WaitForExit();
                 Assert.True(child.ExitCode == 0, script + ":\n" + output);
-                TestGame played = (TestGame)RuntimeHelpers.GetUninitializedObject(typeof(TestGame));
-                played.finished = output.Contains("finished: True");
-                played.note = Regex.Match(output, "note: (.*)").Groups[1].Value.Trim();
-                return played;
+                return (output.Contains("finished: True"), Regex.Match(output, "note: (.*)").Groups[1].Value.Trim());
             }
         }
 
