@@ -4,7 +4,7 @@
 set -euo pipefail
 cd "$(dirname "$0")"
 
-packages="xvfb xauth libegl-mesa0 libsdl2-2.0-0 libopenal-dev libfreeimage-dev ffmpeg fonts-dejavu-core"
+packages="xvfb xauth libsdl2-2.0-0 libopenal-dev libfreeimage-dev ffmpeg fonts-dejavu-core"
 if ! dpkg -s $packages >/dev/null 2>&1; then
     apt-get update
     DEBIAN_FRONTEND=noninteractive apt-get install -y --no-install-recommends $packages
