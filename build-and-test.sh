@@ -1,5 +1,5 @@
 #!/usr/bin/env bash
-# Installs what SydaLin needs (Debian packages, the content builder), builds the game and its content,
+# Installs what SydaLin needs (Debian packages), builds the game and its content,
 # and runs the tests in a virtual display with audio going nowhere.
 set -euo pipefail
 cd "$(dirname "$0")"
@@ -16,7 +16,6 @@ ln -sf "$(command -v ffmpeg)" obj/tools/mgcb-ffmpeg
 ln -sf "$(command -v ffprobe)" obj/tools/mgcb-ffprobe
 export PATH="$PWD/obj/tools:$PATH"
 
-dotnet tool restore
 dotnet build SydaLin.csproj
 status=0
 ALSOFT_DRIVERS=null xvfb-run -a -s "-screen 0 1280x720x24" dotnet test tests/SydaLin.Tests 2>&1 | tee obj/test.log || status=$?

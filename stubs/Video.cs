@@ -13,10 +13,7 @@ namespace Microsoft.Xna.Framework.Media
 {
     public class Video
     {
-        public string FileName;
-        public TimeSpan Duration;
         public int Width, Height;
-        public float FramesPerSecond;
         public GraphicsDevice GraphicsDevice;
     }
 
@@ -25,11 +22,11 @@ namespace Microsoft.Xna.Framework.Media
         protected override Video Read(ContentReader input, Video existingInstance)
         {
             Video video = new Video();
-            video.FileName = input.ReadObject<string>();
-            video.Duration = TimeSpan.FromMilliseconds(input.ReadObject<int>());
+            input.ReadObject<string>(); // file name
+            input.ReadObject<int>(); // duration in ms
             video.Width = input.ReadObject<int>();
             video.Height = input.ReadObject<int>();
-            video.FramesPerSecond = input.ReadObject<float>();
+            input.ReadObject<float>(); // frames per second
             input.ReadObject<int>(); // soundtrack type
             IGraphicsDeviceService graphics = (IGraphicsDeviceService)input.ContentManager.ServiceProvider.GetService(typeof(IGraphicsDeviceService));
             video.GraphicsDevice = graphics.GraphicsDevice;
