@@ -63,8 +63,10 @@ namespace SydaLin.Tests
             start.RedirectStandardOutput = true;
             using (Process child = Process.Start(start))
             {
-                string output = child.StandardOutput.ReadToEnd();
-                child.WaitForExit();
+                System.Threading.Tasks.Task<string> reading = child.StandardOutput.ReadToEndAsync();
+                if (!child.WaitForExit(180000))
+                    child.Kill(true);
+                string output = reading.Result;
                 Assert.True(child.ExitCode == 0, script + ":\n" + output);
                 return (output.Contains("finished: True"), Regex.Match(output, "note: (.*)").Groups[1].Value.Trim());
             }
