@@ -183,6 +183,7 @@ namespace SydaLin
                         if (Guide.IsTrialMode)
                         {   curtainColor.A = 255;
                             level = 0;
+                            initializeLevel();
                             GameState = "Gameplay";
                             MediaPlayer.Play(SONGgameplay);
                             FXpowerUp.Play();

@@ -371,6 +371,18 @@ namespace SydaLin.Tests
             foreach (int f in g.Press(1, "A")) yield return f;
             Assert.Equal(("Gameplay", 3), (g.GameState, g.level));
 
+            // resigned from level 3, the next game begins the tutorial as set up for the tutorial
+            yield return 30;
+            foreach (int f in g.Press(1, "Start")) yield return f;
+            yield return 30;
+            foreach (int f in g.Press(1, "Back")) yield return f;
+            foreach (int f in g.Begin()) yield return f;
+            Assert.Equal((0, 2000), (g.level, g.player1.score));
+            Assert.Equal(new Vector2(-500, -100), g.node1.position);
+            Assert.Equal(2, g.myBlockerList.Count);
+            foreach (int f in Win(g)) yield return f;
+            foreach (int f in g.Press(1, "A")) yield return f;
+
             foreach (int f in Win(g)) yield return f;
             foreach (int f in g.Press(1, "A")) yield return f;
             Assert.Equal("Trial", g.GameState);
