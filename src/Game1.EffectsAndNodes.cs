@@ -216,15 +216,15 @@ namespace SydaLin
             if (screenShake.duration > 0 && screenShake.isActive)
             {
                 screenShake.duration--;
-                int temp1 = randomizer.Next(1, 3);
-                int temp2 = randomizer.Next(1, 3);
-                int temp3 = randomizer.Next(1, screenShake.strength);
-                int temp4 = randomizer.Next(1, screenShake.strength);
+                int directionX = randomizer.Next(1, 3);
+                int directionY = randomizer.Next(1, 3);
+                int offsetX = randomizer.Next(1, screenShake.strength);
+                int offsetY = randomizer.Next(1, screenShake.strength);
 
-                if (temp1 == 1) screenShake.position.X = screenShake.position.X + temp3;
-                if (temp1 == 2) screenShake.position.X = screenShake.position.X - temp3;
-                if (temp2 == 1) screenShake.position.Y = screenShake.position.Y + temp3;
-                if (temp2 == 2) screenShake.position.Y = screenShake.position.Y - temp3;
+                if (directionX == 1) screenShake.position.X = screenShake.position.X + offsetX;
+                if (directionX == 2) screenShake.position.X = screenShake.position.X - offsetX;
+                if (directionY == 1) screenShake.position.Y = screenShake.position.Y + offsetX;
+                if (directionY == 2) screenShake.position.Y = screenShake.position.Y - offsetX;
 
                 camera.Position = -screenShake.position;
             }
@@ -307,16 +307,16 @@ namespace SydaLin
             {
                 warpIn = new WarpIn();
 
-                int tempX = randomizer.Next(0, 60);
-                int tempY = randomizer.Next(0, 60);
-                int tempXY = randomizer.Next(1, 3);
-                int tempXY2 = randomizer.Next(1, 3);
+                int offsetX = randomizer.Next(0, 60);
+                int offsetY = randomizer.Next(0, 60);
+                int directionX = randomizer.Next(1, 3);
+                int directionY = randomizer.Next(1, 3);
 
-                if (tempXY == 1) warpIn.position.X = position.X - tempX;
-                if (tempXY == 2) warpIn.position.X = position.X + tempX;
+                if (directionX == 1) warpIn.position.X = position.X - offsetX;
+                if (directionX == 2) warpIn.position.X = position.X + offsetX;
 
-                if (tempXY2 == 1) warpIn.position.Y = position.Y - tempY;
-                if (tempXY2 == 2) warpIn.position.Y = position.Y + tempY;
+                if (directionY == 1) warpIn.position.Y = position.Y - offsetY;
+                if (directionY == 2) warpIn.position.Y = position.Y + offsetY;
 
                 warpIn.speed.X = randomizer.Next(-5, 5);
                 warpIn.speed.Y = randomizer.Next(-5, 5);
@@ -416,7 +416,7 @@ namespace SydaLin
 
 
             //AfterEffect
-            if (player1.afterEffectTimer2 == player1.afterEffectThreshold2)
+            if (player1.slowAfterEffectTimer == player1.slowAfterEffectThreshold)
             {
                 afterEffect = new AfterEffect();
                 afterEffect.position = portal1.position;
@@ -427,7 +427,7 @@ namespace SydaLin
                 myAfterEffectList.Add(afterEffect);
             }
 
-            if (player1.afterEffectTimer2 == player1.afterEffectThreshold2)
+            if (player1.slowAfterEffectTimer == player1.slowAfterEffectThreshold)
             {
                 afterEffect = new AfterEffect();
                 afterEffect.position = portal2.position;
@@ -734,12 +734,12 @@ namespace SydaLin
                 if (node2.isActive == true)
                 {
                     Vector2 vector = node2.position - node1.position;
-                    node1.rotation1 = (float)Math.Atan2(vector.Y, vector.X);
+                    node1.energyRotation = (float)Math.Atan2(vector.Y, vector.X);
 
                     nodeEnergy = new NodeEnergy();
                     nodeEnergy.source = 1;
                     nodeEnergy.position = node1.position;
-                    nodeEnergy.rotation = node1.rotation1;
+                    nodeEnergy.rotation = node1.energyRotation;
                     myNodeEnergyList.Add(nodeEnergy);
                 }
 
@@ -748,12 +748,12 @@ namespace SydaLin
                 if (node3.isActive == true)
                 {
                     Vector2 vector = node3.position - node2.position;
-                    node2.rotation1 = (float)Math.Atan2(vector.Y, vector.X);
+                    node2.energyRotation = (float)Math.Atan2(vector.Y, vector.X);
 
                     nodeEnergy = new NodeEnergy();
                     nodeEnergy.source = 2;
                     nodeEnergy.position = node2.position;
-                    nodeEnergy.rotation = node2.rotation1;
+                    nodeEnergy.rotation = node2.energyRotation;
                     myNodeEnergyList.Add(nodeEnergy);
                 }
 
@@ -762,12 +762,12 @@ namespace SydaLin
                 if (node4.isActive == true)
                 {
                     Vector2 vector = node4.position - node3.position;
-                    node3.rotation1 = (float)Math.Atan2(vector.Y, vector.X);
+                    node3.energyRotation = (float)Math.Atan2(vector.Y, vector.X);
 
                     nodeEnergy = new NodeEnergy();
                     nodeEnergy.source = 3;
                     nodeEnergy.position = node3.position;
-                    nodeEnergy.rotation = node3.rotation1;
+                    nodeEnergy.rotation = node3.energyRotation;
                     myNodeEnergyList.Add(nodeEnergy);
                 }
 
@@ -776,12 +776,12 @@ namespace SydaLin
                 if (node5.isActive == true)
                 {
                     Vector2 vector = node5.position - node4.position;
-                    node4.rotation1 = (float)Math.Atan2(vector.Y, vector.X);
+                    node4.energyRotation = (float)Math.Atan2(vector.Y, vector.X);
 
                     nodeEnergy = new NodeEnergy();
                     nodeEnergy.source = 4;
                     nodeEnergy.position = node4.position;
-                    nodeEnergy.rotation = node4.rotation1;
+                    nodeEnergy.rotation = node4.energyRotation;
                     myNodeEnergyList.Add(nodeEnergy);
                 }
 
@@ -790,12 +790,12 @@ namespace SydaLin
                 if (node1.isActive == true)
                 {
                     Vector2 vector = node1.position - node5.position;
-                    node5.rotation1 = (float)Math.Atan2(vector.Y, vector.X);
+                    node5.energyRotation = (float)Math.Atan2(vector.Y, vector.X);
 
                     nodeEnergy = new NodeEnergy();
                     nodeEnergy.source = 5;
                     nodeEnergy.position = node5.position;
-                    nodeEnergy.rotation = node5.rotation1;
+                    nodeEnergy.rotation = node5.energyRotation;
                     myNodeEnergyList.Add(nodeEnergy);
                 }
             #endregion

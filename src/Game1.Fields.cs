@@ -44,7 +44,7 @@ namespace SydaLin
         public int controllerTimer, controllerThreshold;
         public int startTimer, startThreshold;
         public int shapeTimer, shapeThreshold;
-        public int tutorialTimer, tutTimer, tutThreshold;
+        public int tutorialStep, tutTimer, tutThreshold;
         public int speechTimer, speechThreshold;
         public int speechTimer0, speechThreshold0;
         public int speechTimer1, speechThreshold1;

@@ -129,7 +129,7 @@ namespace SydaLin
             player4.nodesBuilt = 0;
             player4.scoutsDeployed = 0;
 
-            tutorialTimer = 1;
+            tutorialStep = 1;
             tutTimer = 0;
             tutThreshold = 200;
             speechTimer0 = 0;

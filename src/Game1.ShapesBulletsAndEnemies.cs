@@ -515,7 +515,7 @@ namespace SydaLin
 
                 if (es.color.A < 255) es.color.A += 3;
 
-                if (player1.afterEffectTimer2 == player1.afterEffectThreshold2)
+                if (player1.slowAfterEffectTimer == player1.slowAfterEffectThreshold)
                 {
                     afterEffect = new AfterEffect();
                     afterEffect.position = es.position;

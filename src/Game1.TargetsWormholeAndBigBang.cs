@@ -20,9 +20,9 @@ namespace SydaLin
             {
                 player1.targetColor = new Color(255, 150, 0, 255);
 
-                Vector2 targetLineOfSqare = player1.position - wormhole.position;
+                Vector2 targetLine = player1.position - wormhole.position;
 
-                float DesiredRotation = (float)Math.Atan2(targetLineOfSqare.Y, targetLineOfSqare.X);
+                float DesiredRotation = (float)Math.Atan2(targetLine.Y, targetLine.X);
 
                 float rotationToTake = MathHelper.WrapAngle(DesiredRotation - player1.targetRotation) * .5f;
 
@@ -33,9 +33,9 @@ namespace SydaLin
             {
                 player1.targetColor = new Color(255, 255 - node1.progress, 255 - node1.progress, 255);
 
-                Vector2 targetLineOfSqare = player1.position - node1.position;
+                Vector2 targetLine = player1.position - node1.position;
 
-                float DesiredRotation = (float)Math.Atan2(targetLineOfSqare.Y, targetLineOfSqare.X);
+                float DesiredRotation = (float)Math.Atan2(targetLine.Y, targetLine.X);
 
                 float rotationToTake = MathHelper.WrapAngle(DesiredRotation - player1.targetRotation) * .5f;
 
@@ -45,9 +45,9 @@ namespace SydaLin
             {
                 player1.targetColor = new Color(255, 255 - node2.progress, 255 - node2.progress, 255);
 
-                Vector2 targetLineOfSqare = player1.position - node2.position;
+                Vector2 targetLine = player1.position - node2.position;
 
-                float DesiredRotation = (float)Math.Atan2(targetLineOfSqare.Y, targetLineOfSqare.X);
+                float DesiredRotation = (float)Math.Atan2(targetLine.Y, targetLine.X);
 
                 float rotationToTake = MathHelper.WrapAngle(DesiredRotation - player1.targetRotation) * .5f;
 
@@ -57,9 +57,9 @@ namespace SydaLin
             {
                 player1.targetColor = new Color(255, 255 - node3.progress, 255 - node3.progress, 255);
 
-                Vector2 targetLineOfSqare = player1.position - node3.position;
+                Vector2 targetLine = player1.position - node3.position;
 
-                float DesiredRotation = (float)Math.Atan2(targetLineOfSqare.Y, targetLineOfSqare.X);
+                float DesiredRotation = (float)Math.Atan2(targetLine.Y, targetLine.X);
 
                 float rotationToTake = MathHelper.WrapAngle(DesiredRotation - player1.targetRotation) * .5f;
 
@@ -69,9 +69,9 @@ namespace SydaLin
             {
                 player1.targetColor = new Color(255, 255 - node4.progress, 255 - node4.progress, 255);
 
-                Vector2 targetLineOfSqare = player1.position - node4.position;
+                Vector2 targetLine = player1.position - node4.position;
 
-                float DesiredRotation = (float)Math.Atan2(targetLineOfSqare.Y, targetLineOfSqare.X);
+                float DesiredRotation = (float)Math.Atan2(targetLine.Y, targetLine.X);
 
                 float rotationToTake = MathHelper.WrapAngle(DesiredRotation - player1.targetRotation) * .5f;
 
@@ -81,9 +81,9 @@ namespace SydaLin
             {
                 player1.targetColor = new Color(255, 255 - node5.progress, 255 - node5.progress, 255);
 
-                Vector2 targetLineOfSqare = player1.position - node5.position;
+                Vector2 targetLine = player1.position - node5.position;
 
-                float DesiredRotation = (float)Math.Atan2(targetLineOfSqare.Y, targetLineOfSqare.X);
+                float DesiredRotation = (float)Math.Atan2(targetLine.Y, targetLine.X);
 
                 float rotationToTake = MathHelper.WrapAngle(DesiredRotation - player1.targetRotation) * .5f;
 
@@ -96,9 +96,9 @@ namespace SydaLin
             {
                 player2.targetColor = new Color(255, 150, 0, 255);
 
-                Vector2 targetLineOfSqare = player2.position - wormhole.position;
+                Vector2 targetLine = player2.position - wormhole.position;
 
-                float DesiredRotation = (float)Math.Atan2(targetLineOfSqare.Y, targetLineOfSqare.X);
+                float DesiredRotation = (float)Math.Atan2(targetLine.Y, targetLine.X);
 
                 float rotationToTake = MathHelper.WrapAngle(DesiredRotation - player2.targetRotation) * .5f;
 
@@ -109,9 +109,9 @@ namespace SydaLin
             {
                 player2.targetColor = new Color(255, 255 - node1.progress, 255 - node1.progress, 255);
 
-                Vector2 targetLineOfSqare = player2.position - node1.position;
+                Vector2 targetLine = player2.position - node1.position;
 
-                float DesiredRotation = (float)Math.Atan2(targetLineOfSqare.Y, targetLineOfSqare.X);
+                float DesiredRotation = (float)Math.Atan2(targetLine.Y, targetLine.X);
 
                 float rotationToTake = MathHelper.WrapAngle(DesiredRotation - player2.targetRotation) * .5f;
 
@@ -121,9 +121,9 @@ namespace SydaLin
             {
                 player2.targetColor = new Color(255, 255 - node2.progress, 255 - node2.progress, 255);
 
-                Vector2 targetLineOfSqare = player2.position - node2.position;
+                Vector2 targetLine = player2.position - node2.position;
 
-                float DesiredRotation = (float)Math.Atan2(targetLineOfSqare.Y, targetLineOfSqare.X);
+                float DesiredRotation = (float)Math.Atan2(targetLine.Y, targetLine.X);
 
                 float rotationToTake = MathHelper.WrapAngle(DesiredRotation - player2.targetRotation) * .5f;
 
@@ -133,9 +133,9 @@ namespace SydaLin
             {
                 player2.targetColor = new Color(255, 255 - node3.progress, 255 - node3.progress, 255);
 
-                Vector2 targetLineOfSqare = player2.position - node3.position;
+                Vector2 targetLine = player2.position - node3.position;
 
-                float DesiredRotation = (float)Math.Atan2(targetLineOfSqare.Y, targetLineOfSqare.X);
+                float DesiredRotation = (float)Math.Atan2(targetLine.Y, targetLine.X);
 
                 float rotationToTake = MathHelper.WrapAngle(DesiredRotation - player2.targetRotation) * .5f;
 
@@ -145,9 +145,9 @@ namespace SydaLin
             {
                 player2.targetColor = new Color(255, 255 - node4.progress, 255 - node4.progress, 255);
 
-                Vector2 targetLineOfSqare = player2.position - node4.position;
+                Vector2 targetLine = player2.position - node4.position;
 
-                float DesiredRotation = (float)Math.Atan2(targetLineOfSqare.Y, targetLineOfSqare.X);
+                float DesiredRotation = (float)Math.Atan2(targetLine.Y, targetLine.X);
 
                 float rotationToTake = MathHelper.WrapAngle(DesiredRotation - player2.targetRotation) * .5f;
 
@@ -157,9 +157,9 @@ namespace SydaLin
             {
                 player2.targetColor = new Color(255, 255 - node5.progress, 255 - node5.progress, 255);
 
-                Vector2 targetLineOfSqare = player2.position - node5.position;
+                Vector2 targetLine = player2.position - node5.position;
 
-                float DesiredRotation = (float)Math.Atan2(targetLineOfSqare.Y, targetLineOfSqare.X);
+                float DesiredRotation = (float)Math.Atan2(targetLine.Y, targetLine.X);
 
                 float rotationToTake = MathHelper.WrapAngle(DesiredRotation - player2.targetRotation) * .5f;
 
@@ -172,9 +172,9 @@ namespace SydaLin
             {
                 player3.targetColor = new Color(255, 150, 0, 255);
 
-                Vector2 targetLineOfSqare = player3.position - wormhole.position;
+                Vector2 targetLine = player3.position - wormhole.position;
 
-                float DesiredRotation = (float)Math.Atan2(targetLineOfSqare.Y, targetLineOfSqare.X);
+                float DesiredRotation = (float)Math.Atan2(targetLine.Y, targetLine.X);
 
                 float rotationToTake = MathHelper.WrapAngle(DesiredRotation - player3.targetRotation) * .5f;
 
@@ -185,9 +185,9 @@ namespace SydaLin
             {
                 player3.targetColor = new Color(255, 255 - node1.progress, 255 - node1.progress, 255);
 
-                Vector2 targetLineOfSqare = player3.position - node1.position;
+                Vector2 targetLine = player3.position - node1.position;
 
-                float DesiredRotation = (float)Math.Atan2(targetLineOfSqare.Y, targetLineOfSqare.X);
+                float DesiredRotation = (float)Math.Atan2(targetLine.Y, targetLine.X);
 
                 float rotationToTake = MathHelper.WrapAngle(DesiredRotation - player3.targetRotation) * .5f;
 
@@ -197,9 +197,9 @@ namespace SydaLin
             {
                 player3.targetColor = new Color(255, 255 - node2.progress, 255 - node2.progress, 255);
 
-                Vector2 targetLineOfSqare = player3.position - node2.position;
+                Vector2 targetLine = player3.position - node2.position;
 
-                float DesiredRotation = (float)Math.Atan2(targetLineOfSqare.Y, targetLineOfSqare.X);
+                float DesiredRotation = (float)Math.Atan2(targetLine.Y, targetLine.X);
 
                 float rotationToTake = MathHelper.WrapAngle(DesiredRotation - player3.targetRotation) * .5f;
 
@@ -209,9 +209,9 @@ namespace SydaLin
             {
                 player3.targetColor = new Color(255, 255 - node3.progress, 255 - node3.progress, 255);
 
-                Vector2 targetLineOfSqare = player3.position - node3.position;
+                Vector2 targetLine = player3.position - node3.position;
 
-                float DesiredRotation = (float)Math.Atan2(targetLineOfSqare.Y, targetLineOfSqare.X);
+                float DesiredRotation = (float)Math.Atan2(targetLine.Y, targetLine.X);
 
                 float rotationToTake = MathHelper.WrapAngle(DesiredRotation - player3.targetRotation) * .5f;
 
@@ -221,9 +221,9 @@ namespace SydaLin
             {
                 player3.targetColor = new Color(255, 255 - node4.progress, 255 - node4.progress, 255);
 
-                Vector2 targetLineOfSqare = player3.position - node4.position;
+                Vector2 targetLine = player3.position - node4.position;
 
-                float DesiredRotation = (float)Math.Atan2(targetLineOfSqare.Y, targetLineOfSqare.X);
+                float DesiredRotation = (float)Math.Atan2(targetLine.Y, targetLine.X);
 
                 float rotationToTake = MathHelper.WrapAngle(DesiredRotation - player3.targetRotation) * .5f;
 
@@ -233,9 +233,9 @@ namespace SydaLin
             {
                 player3.targetColor = new Color(255, 255 - node5.progress, 255 - node5.progress, 255);
 
-                Vector2 targetLineOfSqare = player3.position - node5.position;
+                Vector2 targetLine = player3.position - node5.position;
 
-                float DesiredRotation = (float)Math.Atan2(targetLineOfSqare.Y, targetLineOfSqare.X);
+                float DesiredRotation = (float)Math.Atan2(targetLine.Y, targetLine.X);
 
                 float rotationToTake = MathHelper.WrapAngle(DesiredRotation - player3.targetRotation) * .5f;
 
@@ -248,9 +248,9 @@ namespace SydaLin
             {
                 player4.targetColor = new Color(255, 150, 0, 255);
 
-                Vector2 targetLineOfSqare = player4.position - wormhole.position;
+                Vector2 targetLine = player4.position - wormhole.position;
 
-                float DesiredRotation = (float)Math.Atan2(targetLineOfSqare.Y, targetLineOfSqare.X);
+                float DesiredRotation = (float)Math.Atan2(targetLine.Y, targetLine.X);
 
                 float rotationToTake = MathHelper.WrapAngle(DesiredRotation - player4.targetRotation) * .5f;
 
@@ -261,9 +261,9 @@ namespace SydaLin
             {
                 player4.targetColor = new Color(255, 255 - node1.progress, 255 - node1.progress, 255);
 
-                Vector2 targetLineOfSqare = player4.position - node1.position;
+                Vector2 targetLine = player4.position - node1.position;
 
-                float DesiredRotation = (float)Math.Atan2(targetLineOfSqare.Y, targetLineOfSqare.X);
+                float DesiredRotation = (float)Math.Atan2(targetLine.Y, targetLine.X);
 
                 float rotationToTake = MathHelper.WrapAngle(DesiredRotation - player4.targetRotation) * .5f;
 
@@ -273,9 +273,9 @@ namespace SydaLin
             {
                 player4.targetColor = new Color(255, 255 - node2.progress, 255 - node2.progress, 255);
 
-                Vector2 targetLineOfSqare = player4.position - node2.position;
+                Vector2 targetLine = player4.position - node2.position;
 
-                float DesiredRotation = (float)Math.Atan2(targetLineOfSqare.Y, targetLineOfSqare.X);
+                float DesiredRotation = (float)Math.Atan2(targetLine.Y, targetLine.X);
 
                 float rotationToTake = MathHelper.WrapAngle(DesiredRotation - player4.targetRotation) * .5f;
 
@@ -285,9 +285,9 @@ namespace SydaLin
             {
                 player4.targetColor = new Color(255, 255 - node3.progress, 255 - node3.progress, 255);
 
-                Vector2 targetLineOfSqare = player4.position - node3.position;
+                Vector2 targetLine = player4.position - node3.position;
 
-                float DesiredRotation = (float)Math.Atan2(targetLineOfSqare.Y, targetLineOfSqare.X);
+                float DesiredRotation = (float)Math.Atan2(targetLine.Y, targetLine.X);
 
                 float rotationToTake = MathHelper.WrapAngle(DesiredRotation - player4.targetRotation) * .5f;
 
@@ -297,9 +297,9 @@ namespace SydaLin
             {
                 player4.targetColor = new Color(255, 255 - node4.progress, 255 - node4.progress, 255);
 
-                Vector2 targetLineOfSqare = player4.position - node4.position;
+                Vector2 targetLine = player4.position - node4.position;
 
-                float DesiredRotation = (float)Math.Atan2(targetLineOfSqare.Y, targetLineOfSqare.X);
+                float DesiredRotation = (float)Math.Atan2(targetLine.Y, targetLine.X);
 
                 float rotationToTake = MathHelper.WrapAngle(DesiredRotation - player4.targetRotation) * .5f;
 
@@ -309,9 +309,9 @@ namespace SydaLin
             {
                 player4.targetColor = new Color(255, 255 - node5.progress, 255 - node5.progress, 255);
 
-                Vector2 targetLineOfSqare = player4.position - node5.position;
+                Vector2 targetLine = player4.position - node5.position;
 
-                float DesiredRotation = (float)Math.Atan2(targetLineOfSqare.Y, targetLineOfSqare.X);
+                float DesiredRotation = (float)Math.Atan2(targetLine.Y, targetLine.X);
 
                 float rotationToTake = MathHelper.WrapAngle(DesiredRotation - player4.targetRotation) * .5f;
 

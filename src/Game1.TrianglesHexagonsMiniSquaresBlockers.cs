@@ -40,8 +40,8 @@ namespace SydaLin {
 						#region Rotate to face Wormhole
 						{
 							Vector2 direction = wormhole.position - enemyTriangle.position;
-							float direction2 = (float)System.Math.Atan2( direction.Y, direction.X );
-							float difference = MathHelper.WrapAngle( direction2 - enemyTriangle.rotation ) * .04f;
+							float targetAngle = (float)System.Math.Atan2( direction.Y, direction.X );
+							float difference = MathHelper.WrapAngle( targetAngle - enemyTriangle.rotation ) * .04f;
 							enemyTriangle.rotation += difference;
 						}
 
@@ -67,15 +67,15 @@ namespace SydaLin {
 
 							if( Vector2.Distance( node1.position, enemyTriangle.position ) > 100 ) {
 							Vector2 direction = node1.position - enemyTriangle.position;
-							float direction2 = (float)System.Math.Atan2( direction.Y, direction.X );
-							float difference = MathHelper.WrapAngle( direction2 - enemyTriangle.rotation ) * .04f;
+							float targetAngle = (float)System.Math.Atan2( direction.Y, direction.X );
+							float difference = MathHelper.WrapAngle( targetAngle - enemyTriangle.rotation ) * .04f;
 							enemyTriangle.rotation += difference;
 
 							}
 							else if( Vector2.Distance( node1.position, enemyTriangle.position ) < 100 ) {
 							Vector2 direction = enemyTriangle.position - node1.position;
-							float direction2 = (float)System.Math.Atan2( direction.Y, direction.X );
-							float difference = MathHelper.WrapAngle( direction2 - enemyTriangle.rotation ) * .04f;
+							float targetAngle = (float)System.Math.Atan2( direction.Y, direction.X );
+							float difference = MathHelper.WrapAngle( targetAngle - enemyTriangle.rotation ) * .04f;
 							enemyTriangle.rotation += difference;
 
 							}
@@ -103,15 +103,15 @@ namespace SydaLin {
 
 							if( Vector2.Distance( node2.position, enemyTriangle.position ) > 100 ) {
 							Vector2 direction = node2.position - enemyTriangle.position;
-							float direction2 = (float)System.Math.Atan2( direction.Y, direction.X );
-							float difference = MathHelper.WrapAngle( direction2 - enemyTriangle.rotation ) * .04f;
+							float targetAngle = (float)System.Math.Atan2( direction.Y, direction.X );
+							float difference = MathHelper.WrapAngle( targetAngle - enemyTriangle.rotation ) * .04f;
 							enemyTriangle.rotation += difference;
 
 							}
 							else if( Vector2.Distance( node2.position, enemyTriangle.position ) < 100 ) {
 							Vector2 direction = enemyTriangle.position - node2.position;
-							float direction2 = (float)System.Math.Atan2( direction.Y, direction.X );
-							float difference = MathHelper.WrapAngle( direction2 - enemyTriangle.rotation ) * .04f;
+							float targetAngle = (float)System.Math.Atan2( direction.Y, direction.X );
+							float difference = MathHelper.WrapAngle( targetAngle - enemyTriangle.rotation ) * .04f;
 							enemyTriangle.rotation += difference;
 
 							}
@@ -139,15 +139,15 @@ namespace SydaLin {
 
 							if( Vector2.Distance( node3.position, enemyTriangle.position ) > 100 ) {
 							Vector2 direction = node3.position - enemyTriangle.position;
-							float direction2 = (float)System.Math.Atan2( direction.Y, direction.X );
-							float difference = MathHelper.WrapAngle( direction2 - enemyTriangle.rotation ) * .04f;
+							float targetAngle = (float)System.Math.Atan2( direction.Y, direction.X );
+							float difference = MathHelper.WrapAngle( targetAngle - enemyTriangle.rotation ) * .04f;
 							enemyTriangle.rotation += difference;
 
 							}
 							else if( Vector2.Distance( node3.position, enemyTriangle.position ) < 100 ) {
 							Vector2 direction = enemyTriangle.position - node3.position;
-							float direction2 = (float)System.Math.Atan2( direction.Y, direction.X );
-							float difference = MathHelper.WrapAngle( direction2 - enemyTriangle.rotation ) * .04f;
+							float targetAngle = (float)System.Math.Atan2( direction.Y, direction.X );
+							float difference = MathHelper.WrapAngle( targetAngle - enemyTriangle.rotation ) * .04f;
 							enemyTriangle.rotation += difference;
 
 							}
@@ -176,15 +176,15 @@ namespace SydaLin {
 
 							if( Vector2.Distance( node4.position, enemyTriangle.position ) > 100 ) {
 							Vector2 direction = node4.position - enemyTriangle.position;
-							float direction2 = (float)System.Math.Atan2( direction.Y, direction.X );
-							float difference = MathHelper.WrapAngle( direction2 - enemyTriangle.rotation ) * .04f;
+							float targetAngle = (float)System.Math.Atan2( direction.Y, direction.X );
+							float difference = MathHelper.WrapAngle( targetAngle - enemyTriangle.rotation ) * .04f;
 							enemyTriangle.rotation += difference;
 
 							}
 							else if( Vector2.Distance( node4.position, enemyTriangle.position ) < 100 ) {
 							Vector2 direction = enemyTriangle.position - node4.position;
-							float direction2 = (float)System.Math.Atan2( direction.Y, direction.X );
-							float difference = MathHelper.WrapAngle( direction2 - enemyTriangle.rotation ) * .04f;
+							float targetAngle = (float)System.Math.Atan2( direction.Y, direction.X );
+							float difference = MathHelper.WrapAngle( targetAngle - enemyTriangle.rotation ) * .04f;
 							enemyTriangle.rotation += difference;
 
 							}
@@ -213,14 +213,14 @@ namespace SydaLin {
 
 							if( Vector2.Distance( node5.position, enemyTriangle.position ) > 100 ) {
 							Vector2 direction = node5.position - enemyTriangle.position;
-							float direction2 = (float)System.Math.Atan2( direction.Y, direction.X );
-							float difference = MathHelper.WrapAngle( direction2 - enemyTriangle.rotation ) * .04f;	enemyTriangle.rotation += difference;
+							float targetAngle = (float)System.Math.Atan2( direction.Y, direction.X );
+							float difference = MathHelper.WrapAngle( targetAngle - enemyTriangle.rotation ) * .04f;	enemyTriangle.rotation += difference;
 
 							}
 							else if( Vector2.Distance( node5.position, enemyTriangle.position ) < 100 ) {
 							Vector2 direction = enemyTriangle.position - node5.position;
-							float direction2 = (float)System.Math.Atan2( direction.Y, direction.X );
-							float difference = MathHelper.WrapAngle( direction2 - enemyTriangle.rotation ) * .04f;
+							float targetAngle = (float)System.Math.Atan2( direction.Y, direction.X );
+							float difference = MathHelper.WrapAngle( targetAngle - enemyTriangle.rotation ) * .04f;
 							enemyTriangle.rotation += difference;
 
 							}
@@ -267,15 +267,15 @@ namespace SydaLin {
 
 							if( Vector2.Distance( player1.position, enemyTriangle.position ) > 100 ) {
 							Vector2 direction = player1.position - enemyTriangle.position;
-							float direction2 = (float)System.Math.Atan2( direction.Y, direction.X );
-							float difference = MathHelper.WrapAngle( direction2 - enemyTriangle.rotation ) * .04f;
+							float targetAngle = (float)System.Math.Atan2( direction.Y, direction.X );
+							float difference = MathHelper.WrapAngle( targetAngle - enemyTriangle.rotation ) * .04f;
 							enemyTriangle.rotation += difference;
 
 							}
 							else if( Vector2.Distance( player1.position, enemyTriangle.position ) < 100 ) {
 							Vector2 direction = enemyTriangle.position - player1.position;
-							float direction2 = (float)System.Math.Atan2( direction.Y, direction.X );
-							float difference = MathHelper.WrapAngle( direction2 - enemyTriangle.rotation ) * .04f;
+							float targetAngle = (float)System.Math.Atan2( direction.Y, direction.X );
+							float difference = MathHelper.WrapAngle( targetAngle - enemyTriangle.rotation ) * .04f;
 							enemyTriangle.rotation += difference;
 
 							}
@@ -304,15 +304,15 @@ namespace SydaLin {
 
 							if( Vector2.Distance( player2.position, enemyTriangle.position ) > 100 ) {
 							Vector2 direction = player2.position - enemyTriangle.position;
-							float direction2 = (float)System.Math.Atan2( direction.Y, direction.X );
-							float difference = MathHelper.WrapAngle( direction2 - enemyTriangle.rotation ) * .04f;
+							float targetAngle = (float)System.Math.Atan2( direction.Y, direction.X );
+							float difference = MathHelper.WrapAngle( targetAngle - enemyTriangle.rotation ) * .04f;
 							enemyTriangle.rotation += difference;
 
 							}
 							else if( Vector2.Distance( player2.position, enemyTriangle.position ) < 100 ) {
 							Vector2 direction = enemyTriangle.position - player2.position;
-							float direction2 = (float)System.Math.Atan2( direction.Y, direction.X );
-							float difference = MathHelper.WrapAngle( direction2 - enemyTriangle.rotation ) * .04f;
+							float targetAngle = (float)System.Math.Atan2( direction.Y, direction.X );
+							float difference = MathHelper.WrapAngle( targetAngle - enemyTriangle.rotation ) * .04f;
 							enemyTriangle.rotation += difference;
 
 							}
@@ -341,15 +341,15 @@ namespace SydaLin {
 
 							if( Vector2.Distance( player3.position, enemyTriangle.position ) > 100 ) {
 							Vector2 direction = player3.position - enemyTriangle.position;
-							float direction2 = (float)System.Math.Atan2( direction.Y, direction.X );
-							float difference = MathHelper.WrapAngle( direction2 - enemyTriangle.rotation ) * .04f;
+							float targetAngle = (float)System.Math.Atan2( direction.Y, direction.X );
+							float difference = MathHelper.WrapAngle( targetAngle - enemyTriangle.rotation ) * .04f;
 							enemyTriangle.rotation += difference;
 
 							}
 							else if( Vector2.Distance( player3.position, enemyTriangle.position ) < 100 ) {
 							Vector2 direction = enemyTriangle.position - player3.position;
-							float direction2 = (float)System.Math.Atan2( direction.Y, direction.X );
-							float difference = MathHelper.WrapAngle( direction2 - enemyTriangle.rotation ) * .04f;
+							float targetAngle = (float)System.Math.Atan2( direction.Y, direction.X );
+							float difference = MathHelper.WrapAngle( targetAngle - enemyTriangle.rotation ) * .04f;
 							enemyTriangle.rotation += difference;
 
 							}
@@ -379,15 +379,15 @@ namespace SydaLin {
 
 							if( Vector2.Distance( player4.position, enemyTriangle.position ) > 100 ) {
 							Vector2 direction = player4.position - enemyTriangle.position;
-							float direction2 = (float)System.Math.Atan2( direction.Y, direction.X );
-							float difference = MathHelper.WrapAngle( direction2 - enemyTriangle.rotation ) * .04f;
+							float targetAngle = (float)System.Math.Atan2( direction.Y, direction.X );
+							float difference = MathHelper.WrapAngle( targetAngle - enemyTriangle.rotation ) * .04f;
 							enemyTriangle.rotation += difference;
 
 							}
 							else if( Vector2.Distance( player4.position, enemyTriangle.position ) < 100 ) {
 							Vector2 direction = enemyTriangle.position - player4.position;
-							float direction2 = (float)System.Math.Atan2( direction.Y, direction.X );
-							float difference = MathHelper.WrapAngle( direction2 - enemyTriangle.rotation ) * .04f;
+							float targetAngle = (float)System.Math.Atan2( direction.Y, direction.X );
+							float difference = MathHelper.WrapAngle( targetAngle - enemyTriangle.rotation ) * .04f;
 							enemyTriangle.rotation += difference;
 
 							}
@@ -541,8 +541,8 @@ namespace SydaLin {
 				#endregion
 				#region Firing
 
-					int randomInt = randomizer.Next( 1, 250 );
-					if( randomInt == 1 ) {
+					int fireRoll = randomizer.Next( 1, 250 );
+					if( fireRoll == 1 ) {
 						FXenemyGun.Play( );
 						enemyBullet = new EnemyBullet( );
 						enemyBullet.position = enemyHexagon.position;
@@ -564,15 +564,15 @@ namespace SydaLin {
 
 						if( Vector2.Distance( player1.position, enemyHexagon.position ) > 200 && player1.isAlive ) {
 						Vector2 direction = player1.position - enemyHexagon.position;
-						float direction2 = (float)System.Math.Atan2( direction.Y, direction.X );
-						float difference = MathHelper.WrapAngle( direction2 - enemyHexagon.rotation ) * ( 1.5f / 100.0f );
+						float targetAngle = (float)System.Math.Atan2( direction.Y, direction.X );
+						float difference = MathHelper.WrapAngle( targetAngle - enemyHexagon.rotation ) * ( 1.5f / 100.0f );
 						enemyHexagon.rotation += difference;
 
 						}
 						else if( Vector2.Distance( player1.position, enemyHexagon.position ) < 200 && player1.isAlive ) {
 						Vector2 direction = enemyHexagon.position - player1.position;
-						float direction2 = (float)System.Math.Atan2( direction.Y, direction.X );
-						float difference = MathHelper.WrapAngle( direction2 - enemyHexagon.rotation ) * ( 1.5f / 100.0f );
+						float targetAngle = (float)System.Math.Atan2( direction.Y, direction.X );
+						float difference = MathHelper.WrapAngle( targetAngle - enemyHexagon.rotation ) * ( 1.5f / 100.0f );
 						enemyHexagon.rotation += difference;
 
 						}
@@ -582,15 +582,15 @@ namespace SydaLin {
 
 						if( Vector2.Distance( player2.position, enemyHexagon.position ) > 200 && player2.isAlive ) {
 						Vector2 direction = player2.position - enemyHexagon.position;
-						float direction2 = (float)System.Math.Atan2( direction.Y, direction.X );
-						float difference = MathHelper.WrapAngle( direction2 - enemyHexagon.rotation ) * ( 1.5f / 100.0f );
+						float targetAngle = (float)System.Math.Atan2( direction.Y, direction.X );
+						float difference = MathHelper.WrapAngle( targetAngle - enemyHexagon.rotation ) * ( 1.5f / 100.0f );
 						enemyHexagon.rotation += difference;
 
 						}
 						else if( Vector2.Distance( player2.position, enemyHexagon.position ) < 200 && player2.isAlive ) {
 						Vector2 direction = enemyHexagon.position - player2.position;
-						float direction2 = (float)System.Math.Atan2( direction.Y, direction.X );
-						float difference = MathHelper.WrapAngle( direction2 - enemyHexagon.rotation ) * ( 1.5f / 100.0f );
+						float targetAngle = (float)System.Math.Atan2( direction.Y, direction.X );
+						float difference = MathHelper.WrapAngle( targetAngle - enemyHexagon.rotation ) * ( 1.5f / 100.0f );
 						enemyHexagon.rotation += difference;
 
 						}
@@ -600,15 +600,15 @@ namespace SydaLin {
 
 						if( Vector2.Distance( player3.position, enemyHexagon.position ) > 200 && player3.isAlive ) {
 						Vector2 direction = player3.position - enemyHexagon.position;
-						float direction2 = (float)System.Math.Atan2( direction.Y, direction.X );
-						float difference = MathHelper.WrapAngle( direction2 - enemyHexagon.rotation ) * ( 1.5f / 100.0f );
+						float targetAngle = (float)System.Math.Atan2( direction.Y, direction.X );
+						float difference = MathHelper.WrapAngle( targetAngle - enemyHexagon.rotation ) * ( 1.5f / 100.0f );
 						enemyHexagon.rotation += difference;
 
 						}
 						else if( Vector2.Distance( player3.position, enemyHexagon.position ) < 200 && player3.isAlive ) {
 						Vector2 direction = enemyHexagon.position - player3.position;
-						float direction2 = (float)System.Math.Atan2( direction.Y, direction.X );
-						float difference = MathHelper.WrapAngle( direction2 - enemyHexagon.rotation ) * ( 1.5f / 100.0f );
+						float targetAngle = (float)System.Math.Atan2( direction.Y, direction.X );
+						float difference = MathHelper.WrapAngle( targetAngle - enemyHexagon.rotation ) * ( 1.5f / 100.0f );
 						enemyHexagon.rotation += difference;
 
 						}
@@ -618,15 +618,15 @@ namespace SydaLin {
 
 						if( Vector2.Distance( player4.position, enemyHexagon.position ) > 200 && player4.isAlive ) {
 						Vector2 direction = player4.position - enemyHexagon.position;
-						float direction2 = (float)System.Math.Atan2( direction.Y, direction.X );
-						float difference = MathHelper.WrapAngle( direction2 - enemyHexagon.rotation ) * ( 1.5f / 100.0f );
+						float targetAngle = (float)System.Math.Atan2( direction.Y, direction.X );
+						float difference = MathHelper.WrapAngle( targetAngle - enemyHexagon.rotation ) * ( 1.5f / 100.0f );
 						enemyHexagon.rotation += difference;
 
 						}
 						else if( Vector2.Distance( player4.position, enemyHexagon.position ) < 200 && player4.isAlive ) {
 						Vector2 direction = enemyHexagon.position - player4.position;
-						float direction2 = (float)System.Math.Atan2( direction.Y, direction.X );
-						float difference = MathHelper.WrapAngle( direction2 - enemyHexagon.rotation ) * ( 1.5f / 100.0f );
+						float targetAngle = (float)System.Math.Atan2( direction.Y, direction.X );
+						float difference = MathHelper.WrapAngle( targetAngle - enemyHexagon.rotation ) * ( 1.5f / 100.0f );
 						enemyHexagon.rotation += difference;
 
 						}
@@ -682,7 +682,7 @@ namespace SydaLin {
 
 			#endregion
 				#region AfterEffect
-           		if( player1.afterEffectTimer2 == player1.afterEffectThreshold2 ) {
+           		if( player1.slowAfterEffectTimer == player1.slowAfterEffectThreshold ) {
 						afterEffect = new AfterEffect( );
 						afterEffect.position = ms.position;
 						afterEffect.rotation = ms.rotation;
@@ -797,16 +797,16 @@ namespace SydaLin {
 				foreach( EnemySquare es in myEnemySquareList ) {
 					if( Vector2.Distance( es.position, ms.position ) > 100 ) {
 					Vector2 direction = es.position - ms.position;
-					float direction2 = (float)System.Math.Atan2( direction.Y, direction.X );
-					float direction3 = MathHelper.WrapAngle( direction2 - ms.rotation ) * .04f;
-					ms.rotation += direction3;
+					float targetAngle = (float)System.Math.Atan2( direction.Y, direction.X );
+					float difference = MathHelper.WrapAngle( targetAngle - ms.rotation ) * .04f;
+					ms.rotation += difference;
 
 					}
 					else if( Vector2.Distance( es.position, ms.position ) < 100 ) {
 					Vector2 direction = ms.position - es.position;
-					float direction2 = (float)System.Math.Atan2( direction.Y, direction.X );
-					float direction3 = MathHelper.WrapAngle( direction2 - ms.rotation ) * .04f;
-					ms.rotation += direction3;
+					float targetAngle = (float)System.Math.Atan2( direction.Y, direction.X );
+					float difference = MathHelper.WrapAngle( targetAngle - ms.rotation ) * .04f;
+					ms.rotation += difference;
 
 					}
 				}
@@ -816,8 +816,8 @@ namespace SydaLin {
 
 			#region Delete MiniSquare
 			
-			foreach( MiniSquare miniSquare2 in myMiniSquareDeleteList ) {
-				myMiniSquareList.Remove( miniSquare2 );
+			foreach( MiniSquare ms in myMiniSquareDeleteList ) {
+				myMiniSquareList.Remove( ms );
 			}
 
 			myMiniSquareDeleteList.Clear( );

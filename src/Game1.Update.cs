@@ -594,71 +594,71 @@ namespace SydaLin
 
                 // Level 0 (tutorial level) only
                 // Tutorial Voice begins to play
-                if (level == 0 && tutorialTimer == 1)
+                if (level == 0 && tutorialStep == 1)
                 {   
                     tutTimer += 1;
                 }
 
-                if(level == 0 && tutorialTimer == 1 && tutTimer > tutThreshold)
+                if(level == 0 && tutorialStep == 1 && tutTimer > tutThreshold)
                 {
                     tutTimer = 0;
                     tutInstance1.Play();
-                    tutorialTimer = 2;
+                    tutorialStep = 2;
                 }
 
-                if (level == 0 && tutorialTimer == 2)
+                if (level == 0 && tutorialStep == 2)
                 {   speechTimer0 += 1;
                     // Left joystick completion
                     if (speechTimer0 >= speechThreshold0)
                     {
                         if (gamepadState1.ThumbSticks.Left.X <= -0.8f || gamepadState1.ThumbSticks.Left.X >= 0.8f
                         || gamepadState1.ThumbSticks.Left.Y >= 0.8f || gamepadState1.ThumbSticks.Left.Y <= -0.8f)
-                        {   tutorialTimer = 3;
+                        {   tutorialStep = 3;
                         }
                     }
                 }
-                if (level == 0 && tutorialTimer == 3)
+                if (level == 0 && tutorialStep == 3)
                 {
                     // Right joystick completion
                     if (gamepadState1.ThumbSticks.Right.X <= -0.8f || gamepadState1.ThumbSticks.Right.X >= 0.8f
                         || gamepadState1.ThumbSticks.Right.Y >= 0.8f || gamepadState1.ThumbSticks.Right.Y <= -0.8f)
-                    {   tutorialTimer = 4;
+                    {   tutorialStep = 4;
                         tutInstance2.Play();
                     }
                 }
-                if (level == 0 && tutorialTimer == 4)
+                if (level == 0 && tutorialStep == 4)
                 {   speechTimer1 += 1;
                     // A Button
                     if (speechTimer1 >= speechThreshold1)
                     {
                         if (gamepadState1.IsButtonDown(Buttons.A))
-                        {   tutorialTimer = 5;
+                        {   tutorialStep = 5;
                             tutInstance3.Play();
                         }
                     }
                 }
-                if (level == 0 && tutorialTimer == 5)
+                if (level == 0 && tutorialStep == 5)
                 {   speechTimer2 += 1;
                     // Y Button
                     if (speechTimer2 >= speechThreshold2)
                     {
                         if (gamepadState1.IsButtonDown(Buttons.Y))
-                        {   tutorialTimer = 6;
+                        {   tutorialStep = 6;
                         }
                     }
                 }
 
-                if (level == 0 && tutorialTimer == 6 )
+                if (level == 0 && tutorialStep == 6 )
                 {
                     if (gamepadState1.IsButtonDown(Buttons.X))
-                    {   tutorialTimer = 7; 
+                    {   tutorialStep = 7; 
                     }
                 }
 
-                if (level == 0 && tutorialTimer == 7)
+                if (level == 0 && tutorialStep == 7)
                 {
                     tutInstance4.Play();
-                    tutorialTimer = 8;
+                    tutorialStep = 8;
                     MediaPlayer.Volume = 1.0f;
                 }
 
@@ -682,8 +682,8 @@ namespace SydaLin
                 if (player1.afterEffectTimer > player1.afterEffectThreshold) player1.afterEffectTimer = 0;
 
                 // Node Glow Trail
-                player1.afterEffectTimer2 += 1;
-                if (player1.afterEffectTimer2 > player1.afterEffectThreshold2) player1.afterEffectTimer2 = 0;
+                player1.slowAfterEffectTimer += 1;
+                if (player1.slowAfterEffectTimer > player1.slowAfterEffectThreshold) player1.slowAfterEffectTimer = 0;
 
                 // Pause Game
                 controllerTimer += 1;

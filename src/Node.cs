@@ -16,7 +16,7 @@ namespace SydaLin
         public float colorConversion;
         public int serial;
         public bool allActive = false;
-        public float rotation1;
+        public float energyRotation;
         public bool isLinked = false;
     }
 }

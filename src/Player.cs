@@ -38,8 +38,8 @@ namespace SydaLin
         public int afterEffectTimer = 0;
         public int afterEffectThreshold = 5;
 
-        public int afterEffectTimer2 = 0;
-        public int afterEffectThreshold2 = 10;
+        public int slowAfterEffectTimer = 0;
+        public int slowAfterEffectThreshold = 10;
 
         public Vector2 speed;
         public float playerSpeed;

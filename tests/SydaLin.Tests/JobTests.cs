@@ -295,20 +295,20 @@ namespace SydaLin.Tests
         {
             foreach (int f in g.Begin()) yield return f;
             g.tutThreshold = g.speechThreshold0 = g.speechThreshold1 = g.speechThreshold2 = 10;
-            foreach (int f in g.Until(() => g.tutorialTimer == 2, 30, "first prompt")) yield return f;
+            foreach (int f in g.Until(() => g.tutorialStep == 2, 30, "first prompt")) yield return f;
             foreach (int f in g.Press(1, "A")) yield return f;
             yield return 20;
-            Assert.Equal(2, g.tutorialTimer);
+            Assert.Equal(2, g.tutorialStep);
 
             foreach (string control in new[] { "LeftX", "RightX", "A", "Y" })
             {
-                int before = g.tutorialTimer;
+                int before = g.tutorialStep;
                 foreach (int f in g.Press(1, control)) yield return f;
-                Assert.Equal(before + 1, g.tutorialTimer);
+                Assert.Equal(before + 1, g.tutorialStep);
                 yield return 20;
             }
             foreach (int f in g.Press(1, "X")) yield return f;
-            Assert.Equal(8, g.tutorialTimer); // the last prompt follows X at once
+            Assert.Equal(8, g.tutorialStep); // the last prompt follows X at once
         }
 
         [Fact]
