@@ -88,15 +88,11 @@ namespace SydaLin {
             TEXtriangleLaser = this.Content.Load<Texture2D>(@"Textures\TriangleLaser");
             TEXshell = this.Content.Load<Texture2D>(@"Textures\Shell");
 
-            int i = 100;
-
-            for (; i < 150; i++) {
+            for (int i = 100; i < 150; i++) {
                 TEXwormhole[i] = this.Content.Load<Texture2D>(@"Textures\Wormhole\Wormhole0" + i);
             }
 
-            i = 50;
-
-            for (; i < 100; i++) {
+            for (int i = 50; i < 100; i++) {
                 TEXportal[i] = this.Content.Load<Texture2D>(@"Textures\Portal\Vortex00" + i);
             }
 

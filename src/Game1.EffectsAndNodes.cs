@@ -153,7 +153,7 @@ namespace SydaLin
                     afterEffect.position = enemyBullet.position;
                     afterEffect.rotation = enemyBullet.rotation;
                     afterEffect.scale = enemyBullet.scale;
-                    afterEffect.origin = new Vector2(50.0f, 20.5f);
+                    afterEffect.origin = enemyBullet.origin;
 
                     afterEffect.type = 100;
                     myAfterEffectList.Add(afterEffect);

@@ -305,7 +305,7 @@ namespace SydaLin
                 }
 
                 enemyCircle.rotation = randomizer.Next(1, 10);
-                enemyCircle.color = new Color((byte)255, (byte)255, (byte)255, (byte)0);
+                enemyCircle.color = new Color(255, 255, 255, 0);
                 enemyCircle.target = randomizer.Next(1, players + 1);
 
                 createWarpIn(enemyCircle.position);
@@ -333,8 +333,8 @@ namespace SydaLin
                     {
                         if (Vector2.Distance(player1.position, ec.position) < 40)
                         {
-                            curtainColor.A = (byte)150;
-                            player1.healthColor = new Color((byte)255, (byte)0, (byte)0, (byte)255);
+                            curtainColor.A = 150;
+                            player1.healthColor = new Color(255, 0, 0, 255);
                             player1.health -= 10;
                             ec.health = 0;
                         }
@@ -344,8 +344,8 @@ namespace SydaLin
                     {
                         if (Vector2.Distance(player2.position, ec.position) < 40)
                         {
-                            curtainColor.A = (byte)150;
-                            player2.healthColor = new Color((byte)255, (byte)0, (byte)0, (byte)255);
+                            curtainColor.A = 150;
+                            player2.healthColor = new Color(255, 0, 0, 255);
                             player2.health -= 10;
                             ec.health = 0;
                         }
@@ -355,8 +355,8 @@ namespace SydaLin
                     {
                         if (Vector2.Distance(player3.position, ec.position) < 40)
                         {
-                            curtainColor.A = (byte)150;
-                            player3.healthColor = new Color((byte)255, (byte)0, (byte)0, (byte)255);
+                            curtainColor.A = 150;
+                            player3.healthColor = new Color(255, 0, 0, 255);
                             player3.health -= 10;
                             ec.health = 0;
                         }
@@ -366,8 +366,8 @@ namespace SydaLin
                     {
                         if (Vector2.Distance(player4.position, ec.position) < 40)
                         {
-                            curtainColor.A = (byte)150;
-                            player4.healthColor = new Color((byte)255, (byte)0, (byte)0, (byte)255);
+                            curtainColor.A = 150;
+                            player4.healthColor = new Color(255, 0, 0, 255);
                             player4.health -= 10;
                             ec.health = 0;
                         }
@@ -480,7 +480,7 @@ namespace SydaLin
                 }
 
                 enemySquare.rotation = randomizer.Next(1, 10);
-                enemySquare.color = new Color((byte)255, (byte)255, (byte)255, (byte)0);
+                enemySquare.color = new Color(255, 255, 255, 0);
                 enemySquare.target = randomizer.Next(1, players + 1);
 
                 createWarpIn(enemySquare.position);
@@ -611,7 +611,7 @@ namespace SydaLin
             enemyTriangle.rotation = randomizer.Next(1, 10);
             enemyTriangle.AItarget = player2.targetNumber;
             enemyTriangle.target = playerSource;
-            enemyTriangle.color = new Color((byte)255, (byte)255, (byte)255, (byte)0);
+            enemyTriangle.color = new Color(255, 255, 255, 0);
 
             myEnemyTriangleList.Add(enemyTriangle);
         }
@@ -639,7 +639,7 @@ namespace SydaLin
                 }
 
                 enemyHexagon.rotation = randomizer.Next(1, 10);
-                enemyHexagon.color = new Color((byte)255, (byte)255, (byte)255, (byte)0);
+                enemyHexagon.color = new Color(255, 255, 255, 0);
                 enemyHexagon.target = randomizer.Next(1, players + 1);
 
                 createWarpIn(enemyHexagon.position);

@@ -26,7 +26,7 @@ namespace SydaLin {
 				#region Fade In
 
             	if( enemyTriangle.color.A < 255 ) // Fade-in
-                	( enemyTriangle.color.A ) += 1;
+                	enemyTriangle.color.A += 1;
 				if( enemyTriangle.color.A >= 255 ) { // Right after Fade-in
 
 				#endregion

@@ -968,9 +968,7 @@ namespace SydaLin
                                         playerBullet.color = Color.Yellow;
                                         playerBullet.scale = 0.5f;
                                         playerBullet.rotation = player1.rotation + randomizer.Next(-50, 50) / 100f;
-                                        float speed;
-                                        speed = (randomizer.Next(1000, 1500) / 50f);
-                                        playerBullet.speed = speed;
+                                        playerBullet.speed = randomizer.Next(1000, 1500) / 50f;
                                         playerBullet.position = player1.position;
                                         myPlayerBulletList.Add(playerBullet);
                                     }
@@ -1225,9 +1223,7 @@ namespace SydaLin
                                         playerBullet.color = Color.Yellow;
                                         playerBullet.scale = 0.5f;
                                         playerBullet.rotation = player2.rotation + randomizer.Next(-50, 50) / 100f;
-                                        float speed;
-                                        speed = (randomizer.Next(1000, 1500) / 50f);
-                                        playerBullet.speed = speed;
+                                        playerBullet.speed = randomizer.Next(1000, 1500) / 50f;
                                         playerBullet.position = player2.position;
                                         myPlayerBulletList.Add(playerBullet);
                                     }
@@ -1482,9 +1478,7 @@ namespace SydaLin
                                         playerBullet.color = Color.Yellow;
                                         playerBullet.scale = 0.5f;
                                         playerBullet.rotation = player3.rotation + randomizer.Next(-50, 50) / 100f;
-                                        float speed;
-                                        speed = (randomizer.Next(1000, 1500) / 50f);
-                                        playerBullet.speed = speed;
+                                        playerBullet.speed = randomizer.Next(1000, 1500) / 50f;
                                         playerBullet.position = player3.position;
                                         myPlayerBulletList.Add(playerBullet);
                                     }
@@ -1741,9 +1735,7 @@ namespace SydaLin
                                         playerBullet.color = Color.Yellow;
                                         playerBullet.scale = 0.5f;
                                         playerBullet.rotation = player4.rotation + randomizer.Next(-50, 50) / 100f;
-                                        float speed;
-                                        speed = (randomizer.Next(1000, 1500) / 50f);
-                                        playerBullet.speed = speed;
+                                        playerBullet.speed = randomizer.Next(1000, 1500) / 50f;
                                         playerBullet.position = player4.position;
                                         myPlayerBulletList.Add(playerBullet);
                                     }
