@@ -5,7 +5,7 @@ using Xunit;
 
 namespace SydaLin.Tests
 {
-    // The rules that the jobs rest on
+    // The rules that play rests on
     public class RuleTests
     {
         [Fact]

@@ -72,7 +72,7 @@ namespace SydaLin.Tests
             }
         }
 
-        // The child process: runs one script, e.g. "JobTests.Start full"
+        // The child process: runs one script, e.g. "PlayTests.Start full"
         public static int Main(string[] args)
         {
             Console.SetError(Console.Out);

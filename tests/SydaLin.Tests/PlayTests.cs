@@ -6,13 +6,13 @@ using Xunit;
 
 namespace SydaLin.Tests
 {
-    // One test a job of the game, played through Game1 with the controller stand-in
-    public class JobTests
+    // One test for each part of the game a player uses, played through Game1 with the controller stand-in
+    public class PlayTests
     {
         [Fact]
         public void StartShowsTheLogoThenTheTitleMenu()
         {
-            Assert.True(TestGame.Play("JobTests.Start").finished);
+            Assert.True(TestGame.Play("PlayTests.Start").finished);
         }
 
         static IEnumerable<int> Start(TestGame g)
@@ -30,11 +30,11 @@ namespace SydaLin.Tests
         [Fact]
         public void JoinTakesPlayerOneOnAnyPadAndMoreOnlyInTheFullGame()
         {
-            var trial = TestGame.Play("JobTests.JoinInTrial");
+            var trial = TestGame.Play("PlayTests.JoinInTrial");
             Assert.Equal("pressed B on the title", trial.note);
             Assert.False(trial.finished); // B on the title ended the game before the script did
 
-            Assert.True(TestGame.Play("JobTests.JoinInFullGame", fullGame: true).finished);
+            Assert.True(TestGame.Play("PlayTests.JoinInFullGame", fullGame: true).finished);
         }
 
         static IEnumerable<int> JoinInTrial(TestGame g)
@@ -86,8 +86,8 @@ namespace SydaLin.Tests
         [Fact]
         public void BeginStartsTheTutorialInTrialAndLevelSelectInTheFullGame()
         {
-            Assert.True(TestGame.Play("JobTests.BeginInTrial").finished);
-            Assert.True(TestGame.Play("JobTests.BeginInFullGame", fullGame: true).finished);
+            Assert.True(TestGame.Play("PlayTests.BeginInTrial").finished);
+            Assert.True(TestGame.Play("PlayTests.BeginInFullGame", fullGame: true).finished);
         }
 
         static IEnumerable<int> BeginInTrial(TestGame g)
@@ -113,7 +113,7 @@ namespace SydaLin.Tests
         [Fact]
         public void LevelSelectMovesWrapsStartsTheLevelAndGoesBack()
         {
-            Assert.True(TestGame.Play("JobTests.LevelSelect", fullGame: true).finished);
+            Assert.True(TestGame.Play("PlayTests.LevelSelect", fullGame: true).finished);
         }
 
         static IEnumerable<int> LevelSelect(TestGame g)
@@ -150,8 +150,8 @@ namespace SydaLin.Tests
         [Fact]
         public void FlyAndShootWithEachWeapon()
         {
-            Assert.True(TestGame.Play("JobTests.FlyAndShootInTrial").finished);
-            Assert.True(TestGame.Play("JobTests.FlyAndShootInFullGame", fullGame: true).finished);
+            Assert.True(TestGame.Play("PlayTests.FlyAndShootInTrial").finished);
+            Assert.True(TestGame.Play("PlayTests.FlyAndShootInFullGame", fullGame: true).finished);
         }
 
         static IEnumerable<int> FlyAndShootInTrial(TestGame g) => FlyAndShoot(g, 3);
@@ -196,7 +196,7 @@ namespace SydaLin.Tests
         [Fact]
         public void WavesSpawnEnemiesThatChaseAndKillThePlayer()
         {
-            Assert.True(TestGame.Play("JobTests.Waves", fullGame: true).finished);
+            Assert.True(TestGame.Play("PlayTests.Waves", fullGame: true).finished);
         }
 
         static IEnumerable<int> Waves(TestGame g)
@@ -234,7 +234,7 @@ namespace SydaLin.Tests
         [Fact]
         public void ScoutsBuildTheNodesThatOpenTheWormhole()
         {
-            Assert.True(TestGame.Play("JobTests.Scouts", fullGame: true).finished);
+            Assert.True(TestGame.Play("PlayTests.Scouts", fullGame: true).finished);
         }
 
         static IEnumerable<int> Scouts(TestGame g)
@@ -288,7 +288,7 @@ namespace SydaLin.Tests
         [Fact]
         public void TutorialVoiceAdvancesWithEachControlInTurn()
         {
-            Assert.True(TestGame.Play("JobTests.TutorialVoice").finished);
+            Assert.True(TestGame.Play("PlayTests.TutorialVoice").finished);
         }
 
         static IEnumerable<int> TutorialVoice(TestGame g)
@@ -314,7 +314,7 @@ namespace SydaLin.Tests
         [Fact]
         public void PauseStopsTheGameUntilStartAndBackResigns()
         {
-            Assert.True(TestGame.Play("JobTests.Pause").finished);
+            Assert.True(TestGame.Play("PlayTests.Pause").finished);
         }
 
         static IEnumerable<int> Pause(TestGame g)
@@ -343,8 +343,8 @@ namespace SydaLin.Tests
         [Fact]
         public void StatisticsReplayOrContinueUntilTheClosingScreens()
         {
-            Assert.True(TestGame.Play("JobTests.TrialProgress").finished);
-            Assert.True(TestGame.Play("JobTests.FullGameEnd", fullGame: true).finished);
+            Assert.True(TestGame.Play("PlayTests.TrialProgress").finished);
+            Assert.True(TestGame.Play("PlayTests.FullGameEnd", fullGame: true).finished);
         }
 
         // Links the five nodes: the wormhole opens beside player 1, who starts next to it, and the level is won
