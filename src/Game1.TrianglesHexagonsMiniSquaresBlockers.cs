@@ -541,8 +541,8 @@ namespace SydaLin {
 				#endregion
 				#region Firing
 
-					int fireRoll = randomizer.Next( 1, 250 );
-					if( fireRoll == 1 ) {
+					int randomInt = randomizer.Next( 1, 250 );
+					if( randomInt == 1 ) {
 						FXenemyGun.Play( );
 						enemyBullet = new EnemyBullet( );
 						enemyBullet.position = enemyHexagon.position;
