@@ -223,8 +223,8 @@ namespace SydaLin
 
                 if (directionX == 1) screenShake.position.X = screenShake.position.X + offsetX;
                 if (directionX == 2) screenShake.position.X = screenShake.position.X - offsetX;
-                if (directionY == 1) screenShake.position.Y = screenShake.position.Y + offsetX;
-                if (directionY == 2) screenShake.position.Y = screenShake.position.Y - offsetX;
+                if (directionY == 1) screenShake.position.Y = screenShake.position.Y + offsetY;
+                if (directionY == 2) screenShake.position.Y = screenShake.position.Y - offsetY;
 
                 camera.Position = -screenShake.position;
             }
@@ -348,9 +348,9 @@ namespace SydaLin
                 if (warpIn.speed.X < 0)
                     warpIn.speed.X += .02f;
                 if (warpIn.speed.Y < 0)
-                    warpIn.speed.Y -= .02f;
-                if (warpIn.speed.Y > 0)
                     warpIn.speed.Y += .02f;
+                if (warpIn.speed.Y > 0)
+                    warpIn.speed.Y -= .02f;
 
                 //Scale Out
                 warpIn.scale += 0.02f;

@@ -223,6 +223,25 @@ namespace SydaLin.Tests
             foreach (int f in g.Until(() => !g.myEnemyCircleList.Contains(circle), 60, "the circle reaches the player")) yield return f;
             Assert.Equal(90, g.player1.health);
 
+            // the shake moves the view across and up by amounts of their own
+            bool diagonal = true;
+            g.screenShake.strength = 12;
+            for (int i = 0; i < 10; i++)
+            {
+                g.screenShake.duration = 1;
+                g.screenShake.isActive = true;
+                g.updateShake();
+                Vector2 offset = -g.camera.Position - g.player1.position;
+                diagonal &= System.Math.Abs(offset.X) == System.Math.Abs(offset.Y);
+            }
+            Assert.False(diagonal);
+
+            // warp-in particles slow down on both axes
+            WarpIn warpIn = g.myWarpInList.Last();
+            warpIn.speed = new Vector2(3, 3);
+            g.updateWarpIn();
+            Assert.Equal(warpIn.speed.X, warpIn.speed.Y);
+
             g.player1.health = 0;
             yield return 1;
             Assert.False(g.player1.isAlive);
