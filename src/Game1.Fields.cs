@@ -128,7 +128,7 @@ namespace SydaLin
 
         #region Level data
 
-        // Waves of each level: type 1 square, 2 circle, 3 hexagon; a wave spawns quantity - 1 enemies
+        // Waves of each level: type 1 square, 2 circle, 3 hexagon; a wave spawns quantity enemies
         public int[] wave0Type = { 1, 2, 1, 2, 1, 2, 1, 2, 1, 2, 1, 2, 1, 2, 1, 2, 1, 2, 1, 2, 1, 2, 1, 2 };
         public int[] wave0Quantity = { 2, 2, 2, 2, 2, 2, 2, 2, 2, 2, 2, 2, 2, 2, 2, 2, 2, 2, 2, 2, 2, 2, 2, 2 };
         public int[] wave1Type = { 1, 2, 1, 2, 1, 2, 1, 2, 1, 2, 1, 2, 1, 2, 1, 2, 1, 2, 1, 2, 1, 2, 1, 2 };

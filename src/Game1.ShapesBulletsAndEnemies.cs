@@ -288,7 +288,7 @@ namespace SydaLin
 
         public void createEnemyCircle(int quantity)
         {
-            for (int x = 1; x < quantity; x++)
+            for (int x = 1; x <= quantity; x++)
             {
                 enemyCircle = new EnemyCircle();
 
@@ -463,7 +463,7 @@ namespace SydaLin
 
         public void createEnemySquare(int quantity)
         {
-            for (int x = 1; x < quantity; x++)
+            for (int x = 1; x <= quantity; x++)
             {
                 enemySquare = new EnemySquare();
 
@@ -622,7 +622,7 @@ namespace SydaLin
 
         public void createEnemyHexagon(int quantity)
         {
-            for (int x = 1; x < quantity; x++)
+            for (int x = 1; x <= quantity; x++)
             {
                 enemyHexagon = new EnemyHexagon();
 

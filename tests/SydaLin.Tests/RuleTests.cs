@@ -60,7 +60,7 @@ namespace SydaLin.Tests
             g.waveThreshold = int.MaxValue;
             Vector2 far = new Vector2(700, 700);
 
-            g.createEnemyCircle(2);
+            g.createEnemyCircle(1);
             EnemyCircle circle = g.myEnemyCircleList.Last();
             circle.position = far;
             circle.color.A = 255;
@@ -74,7 +74,7 @@ namespace SydaLin.Tests
             Assert.DoesNotContain(circle, g.myEnemyCircleList);
             Assert.Equal(score + 50, g.player1.score);
 
-            g.createEnemySquare(2);
+            g.createEnemySquare(1);
             EnemySquare square = g.myEnemySquareList.Last();
             square.position = far;
             square.color.A = 255;
@@ -82,7 +82,7 @@ namespace SydaLin.Tests
             yield return 1;
             Assert.Equal(20, square.health);
 
-            g.createEnemyHexagon(2);
+            g.createEnemyHexagon(1);
             EnemyHexagon hexagon = g.myEnemyHexagonList.Last();
             hexagon.position = -far;
             hexagon.color.A = 255;
@@ -100,7 +100,7 @@ namespace SydaLin.Tests
             Assert.DoesNotContain(blocker, g.myBlockerList);
 
             // a hexagon that touches a circle turns into a radioactive enemy, which costs a player 75 health
-            g.createEnemyCircle(2);
+            g.createEnemyCircle(1);
             circle = g.myEnemyCircleList.Last();
             circle.position = hexagon.position;
             yield return 2; // both leave their lists on the frame after
