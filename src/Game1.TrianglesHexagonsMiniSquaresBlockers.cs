@@ -17,9 +17,13 @@ namespace SydaLin {
 
 				#region Rotate turret
 
+				float nearestShot = float.MaxValue; // aim at the nearest bullet
 				foreach( EnemyBullet bullet in myEnemyBulletList ) {
 					Vector2 shotDirection = bullet.position - enemyTriangle.position;
-					enemyTriangle.aimRotation = (float)System.Math.Atan2( shotDirection.Y, shotDirection.X );
+					if( shotDirection.Length( ) < nearestShot ) {
+						nearestShot = shotDirection.Length( );
+						enemyTriangle.aimRotation = (float)System.Math.Atan2( shotDirection.Y, shotDirection.X );
+					}
 				}
 
             	#endregion

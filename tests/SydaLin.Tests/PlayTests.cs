@@ -266,6 +266,15 @@ namespace SydaLin.Tests
             Assert.Equal(0, g.player1.score);
             Assert.Equal(5, g.myEnemyTriangleList.Count);
             Assert.Equal(5, g.player1.scoutsDeployed);
+
+            // a scout's turret follows the nearest enemy bullet
+            EnemyTriangle scout = g.myEnemyTriangleList[0];
+            g.myEnemyBulletList.Add(new EnemyBullet { position = scout.position + new Vector2(0, 100) });
+            g.myEnemyBulletList.Add(new EnemyBullet { position = scout.position + new Vector2(900, 0) });
+            g.updateTriangle();
+            Assert.Equal(MathHelper.PiOver2, scout.aimRotation, 3);
+            g.myEnemyBulletList.Clear();
+
             foreach (int f in g.Press(1, "A")) yield return f;
             Assert.Equal(5, g.myEnemyTriangleList.Count);
 
