@@ -1932,7 +1932,7 @@ namespace SydaLin
                 GamePadState gamepadState3 = GamePad.GetState(ControllingPlayer3);
                 GamePadState gamepadState4 = GamePad.GetState(ControllingPlayer4);
 
-                if (gamepadState1.IsButtonDown(Buttons.A) || gamepadState2.IsButtonDown(Buttons.A) || gamepadState3.IsButtonDown(Buttons.A) || gamepadState4.IsButtonDown(Buttons.A))
+                if ((gamepadState1.IsButtonDown(Buttons.A) && lastPadState1.IsButtonUp(Buttons.A)) || (gamepadState2.IsButtonDown(Buttons.A) && lastPadState2.IsButtonUp(Buttons.A)) || (gamepadState3.IsButtonDown(Buttons.A) && lastPadState3.IsButtonUp(Buttons.A)) || (gamepadState4.IsButtonDown(Buttons.A) && lastPadState4.IsButtonUp(Buttons.A)))
                 {   // End of game
                     if (level >= 10)
                     {   MediaPlayer.Play(SONGintro2);
@@ -1951,7 +1951,7 @@ namespace SydaLin
                         {
                             if (level > 3) GameState = "Trial";
                             if (level == 1) level = 3;
-                            else if (level <= 3)
+                            if (level <= 3)
                                 GameState = "Gameplay";
 
                             MediaPlayer.Play(SONGgameplay);

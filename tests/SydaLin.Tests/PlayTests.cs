@@ -388,15 +388,21 @@ namespace SydaLin.Tests
         static IEnumerable<int> TrialProgress(TestGame g)
         {
             foreach (int f in g.Begin()) yield return f;
+            // A held as the last player dies does not pass over the statistics
+            VirtualGamePads.Set(1, "A", 1);
+            yield return 3;
             g.player1.health = 0;
             foreach (int f in g.Until(() => g.GameState == "Statistics", 10, "statistics")) yield return f;
             yield return 10;
+            VirtualGamePads.Set(1, "A", 0);
+            yield return 3;
+            Assert.Equal("Statistics", g.GameState);
             foreach (int f in g.Press(1, "A")) yield return f;
             Assert.Equal(("Gameplay", 0), (g.GameState, g.level));
             Assert.True(g.player1.isAlive);
 
             foreach (int f in Win(g)) yield return f;
-            foreach (int f in g.Press(1, "A")) yield return f;
+            foreach (int f in g.Press(1, "A", 1)) yield return f; // one frame of A is enough
             Assert.Equal(("Gameplay", 3), (g.GameState, g.level));
 
             // resigned from level 3, the next game begins the tutorial as set up for the tutorial

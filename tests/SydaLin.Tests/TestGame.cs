@@ -100,10 +100,10 @@ namespace SydaLin.Tests
         }
 
         // Presses a button of pad 1-4 for a few frames, then releases it
-        public IEnumerable<int> Press(int pad, string button)
+        public IEnumerable<int> Press(int pad, string button, int frames = 3)
         {
             VirtualGamePads.Set(pad, button, 1);
-            yield return 3;
+            yield return frames;
             VirtualGamePads.Set(pad, button, 0);
             yield return 3;
         }
